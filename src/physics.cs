@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class physics : MonoBehaviour
+{
+    Rigidbody rb;
+    float step = Time.deltaTime;
+
+    void Start()
+    {
+        rb = GetComponent<Rigidbody>();
+    }
+
+    void Update()
+    {
+        Vector3 targetAngularVelocity = new Vector3(0, 0, 0);
+        Vector3 angularVelocityVelocity = Vector3.zero;
+        float smoothTime = 0.2f;
+
+        rb.angularVelocity = Vector3.SmoothDamp(rb.angularVelocity, targetAngularVelocity, ref angularVelocityVelocity, smoothTime);
+    }
+}
