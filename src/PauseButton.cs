@@ -52,5 +52,9 @@ public class PauseButton : MonoBehaviour
 
     public void OnMenuButtonClicked()
     {
+        if (isToggle)
+            TogglePause();
+        else
+            PauseGame();
     }
 }
