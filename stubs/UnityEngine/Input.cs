@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine, not Unity's code: the keys, mouse buttons and axes that the host gives each frame.
 namespace UnityEngine
 {
-    public enum KeyCode { None, W, A, S, D, Y, Space, Escape, Mouse0, Mouse1 }
+    public enum KeyCode { W, A, S, D, Y, Space, Escape, Mouse0, Mouse1 }
 
     public static class Input
     {
