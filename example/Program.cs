@@ -58,6 +58,7 @@ static void PrintState()
     if (camera != null) state += $" camera={camera.transform.position} fov={camera.fieldOfView:F1}";
     state += $" timeScale={Time.timeScale} cursor={Cursor.lockState} visible={Cursor.visible}";
     if (panel != null) state += " panel=" + panel.activeSelf;
+    if (Find("Sensitivity") != null) state += $" volume={Find("Volume").GetComponent<Slider>().value} sensitivity={Find("Sensitivity").GetComponent<Slider>().value}";
     state += $" music={music.volume:F2} mute={music.mute} playing=";
     Console.WriteLine(state + string.Join(",", Engine.objects.Where(o => o.GetComponent<AudioSource>()?.isPlaying == true).Select(o => o.name)));
 }
@@ -75,6 +76,7 @@ static Slider Slider(string name) => new GameObject(name).AddComponent<Slider>()
 static AudioSource Music()
 {
     AudioSource music = Source("Music");
+    music.playOnAwake = music.loop = true;
     music.gameObject.AddComponent<musiccontrol>().musicSource = music;
     music.gameObject.AddComponent<MuteAudioOnLoad>().audioSourceToMute = music;
     return music;

@@ -39,6 +39,8 @@ namespace UnityEngine.SceneManagement
             active = new Scene { name = scenes[pending].name, buildIndex = pending };
             pending = -1;
             scenes[active.buildIndex].create();
+            // The scene's new sources that play on awake
+            Engine.objects.Where(o => !o.kept && o.activeSelf).SelectMany(o => o.components.OfType<AudioSource>()).Where(s => s.playOnAwake).ToList().ForEach(s => s.Play());
             sceneLoaded?.Invoke(active, LoadSceneMode.Single);
         }
 
