@@ -32,7 +32,6 @@ public class FallDetector : MonoBehaviour
         if (isRestartSoundPlaying && audioSource != null && !audioSource.isPlaying)
         {
             isRestartSoundPlaying = false;
-            Destroy(gameObject);
         }
     }
 
@@ -102,6 +101,10 @@ public class FallDetector : MonoBehaviour
         if (isRestartSoundPlaying)
         {
             StartCoroutine(MonitorRestartSoundCompletion());
+        }
+        else
+        {
+            Destroy(gameObject);
         }
 
         SceneManager.LoadScene(SceneManager.GetActiveScene().name);

@@ -9,7 +9,10 @@ public class PlayAudioOnYPosition : MonoBehaviour
     {
         if (transform.position.y > threshold)
         {
-            audioSource.Play();
+            if (!audioSource.isPlaying)
+            {
+                audioSource.Play();
+            }
         }
         else
         {

@@ -38,8 +38,8 @@ public class CharacterOutOfBounds : MonoBehaviour
 
     void OnSceneLoaded(Scene scene, LoadSceneMode mode)
     {
-        // If the loaded scene is the active scene, restart the game again
-        if (scene.buildIndex == SceneManager.GetActiveScene().buildIndex)
+        // If the loaded scene is the active scene and the character is still out of bounds, restart the game again
+        if (scene.buildIndex == SceneManager.GetActiveScene().buildIndex && transform.position.y < -10)
         {
             RestartGame();
         }

@@ -21,12 +21,14 @@ public class pauseMenu : MonoBehaviour
     {
         isPaused = true;
         pauseMenuUI.SetActive(true);
+        Time.timeScale = 0f;
     }
 
     void ResumeGame()
     {
         isPaused = false;
         pauseMenuUI.SetActive(false);
+        Time.timeScale = 1f;
     }
 
     void Update()

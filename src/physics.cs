@@ -3,10 +3,11 @@ using UnityEngine;
 public class physics : MonoBehaviour
 {
     Rigidbody rb;
-    float step = Time.deltaTime;
+    float step;
 
     void Start()
     {
+        step = Time.deltaTime;
         rb = GetComponent<Rigidbody>();
     }
 

@@ -70,6 +70,9 @@ public class AudioTests : EngineTest
         Run(1);
         Assert.Equal(1f, music.pitch);
         Assert.True(music.ignoreListenerPause && music.mute && ambient.audioSource.isPlaying);
+        ambient.audioSource.clip = null; // a restart would end it
+        Run(1);
+        Assert.True(ambient.audioSource.isPlaying);
         Run(230);
         Assert.True(music.mute);
         Run(20);

@@ -94,7 +94,9 @@ public class PauseTests : EngineTest
         Assert.False(menu.pauseMenuUI.activeSelf);
         menu.pauseButton.onClick.Invoke();
         Assert.True(menu.pauseMenuUI.activeSelf);
+        Assert.Equal(0f, Time.timeScale);
         menu.resumeButton.onClick.Invoke();
         Assert.False(menu.pauseMenuUI.activeSelf);
+        Assert.Equal(1f, Time.timeScale);
     }
 }

@@ -39,11 +39,10 @@ public class SceneTests : EngineTest
     [Fact]
     public void FallDetectorWaitsItsClipsReloadsAndIsDestroyedAfterTheRestartClip()
     {
-        Load("level");
+        Load("level", () => Add<FallDetector>("Player").audioSource = Source(0));
         AudioSource music = Source(100);
         music.Play();
-        FallDetector detector = Add<FallDetector>("Player");
-        detector.audioSource = Source(0);
+        FallDetector detector = Engine.objects[0].GetComponent<FallDetector>();
         detector.fallAudioClip = new AudioClip { length = 1 };
         detector.restartAudioClip = new AudioClip { length = 1 };
         detector.audioSourcesToStop.Add(music);
@@ -57,6 +56,13 @@ public class SceneTests : EngineTest
         Assert.Contains(detector.gameObject, Engine.objects);
         Run(60);
         Assert.DoesNotContain(detector.gameObject, Engine.objects);
+
+        // The reloaded scene's detector, without clips, falls too: only the next one stays
+        FallDetector next = Engine.objects[0].GetComponent<FallDetector>();
+        next.transform.position = new Vector3(0, -11, 0);
+        Run(1);
+        Assert.Equal(3, loads);
+        Assert.Single(Engine.objects, o => o.GetComponent<FallDetector>() != null);
     }
 
     [Fact]
@@ -74,11 +80,11 @@ public class SceneTests : EngineTest
     }
 
     [Fact]
-    public void CharacterOutOfBoundsRestartsAgainOnEachLoad()
+    public void CharacterOutOfBoundsDoesNotRestartALoadInBounds()
     {
         Load("level", () => Add<CharacterOutOfBounds>("Player"));
         Run(2);
-        Assert.Equal(3, loads);
+        Assert.Equal(1, loads);
     }
 
     [Fact]
