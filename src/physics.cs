@@ -13,7 +13,7 @@ public class physics : MonoBehaviour
 
     void Update()
     {
-        Vector3 targetAngularVelocity = new Vector3(0, 0, 0);
+        Vector3 targetAngularVelocity = Vector3.zero;
         Vector3 angularVelocityVelocity = Vector3.zero;
         float smoothTime = 0.2f;
 
