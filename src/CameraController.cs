@@ -45,8 +45,7 @@ public class CameraController : MonoBehaviour
         {
             FreeCamera();
             // Adjust camera speed with the slider
-            float speedValue = cameraSpeedSlider.value;
-            freeCameraSpeed = Mathf.Clamp(speedValue, minCameraSpeed, maxCameraSpeed);
+            freeCameraSpeed = Mathf.Clamp(cameraSpeedSlider.value, minCameraSpeed, maxCameraSpeed);
         }
     }
 
